@@ -39,11 +39,13 @@ namespace CloseOutlook
                     {
                         bool wait = false;
             
-                        Microsoft.Office.Interop.Outlook.Application app = Marshal.GetActiveObject(progID) as Microsoft.Office.Interop.Outlook.Application;
-                        if (app != null)
+                        object active = Marshal.GetActiveObject(progID);
+                        Microsoft.Office.Interop.Outlook.Application app = active as Microsoft.Office.Interop.Outlook.Application;
+                        Microsoft.Office.Interop.Word.Application word = active as Microsoft.Office.Interop.Word.Application;
+                        if (app != null || word != null)
                         {
-                            app.Session.Logoff();
-                            app.Quit();
+                            if (app != null) { app.Session.Logoff(); app.Quit(); }
+                            else { word.Quit(); }
                             if (proc != null)
                             {
                                 proc.WaitForExit(10000);
